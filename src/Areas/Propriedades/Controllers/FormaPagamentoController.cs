@@ -1,0 +1,54 @@
+using System.Web.Mvc;
+
+using Framework.Factories.Vendas;
+
+
+
+using Data.Models;
+
+using Framework.Util.General;
+using Framework.Util.General.Interfaces;
+using Framework.Util.General.Structs;
+
+
+using Plataforma.Controllers;
+
+namespace Plataforma.Areas.Propriedades.Controllers
+{
+    public class FormaPagamentoController : BaseController
+    {
+        FormaPagamentoFactory faFormaPagamento = new FormaPagamentoFactory();
+
+        public ActionResult Index()
+        {
+            return View(faFormaPagamento.GetItens());
+        }
+
+        public ActionResult Manager(int? id)
+        {
+            return View(faFormaPagamento.GetObj(id));
+        }
+
+        [HttpPost, ValidateInput(false), ValidateAntiForgeryToken]
+        public ActionResult Manager(FormaPagamento model)
+        {
+            if (ModelState.IsValid)
+            {
+                faFormaPagamento.SaveOrUpdate(model);
+                return RedirectToAction("Index", new { msg = "create-sucesso" });
+            }
+            else
+            {
+                return View(model);
+            }
+        }
+
+        public ActionResult Delete(int id)
+        {
+            bool remove = faFormaPagamento.DeleteObj(id);
+
+            if (remove) return RedirectToAction("Index", new { msg = "delete-sucesso" });
+            else return RedirectToAction("Index", new { msg = "delete-fail" });
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using System.Web.Mvc;
+
+using Framework.Factories.Propriedades;
+
+using Framework.Factories.CMS;
+
+using Data.Models;
+
+using Framework.Util.General;
+using Framework.Util.General.Interfaces;
+using Framework.Util.General.Structs;
+
+
+using Plataforma.Controllers;
+
+namespace Plataforma.Areas.Propriedades.Controllers
+{
+    public class TipoAlbumController : BaseController
+    {
+        TipoAlbumFactory faTipoAlbum = new TipoAlbumFactory();
+
+        public ActionResult Index()
+        {
+            return View(faTipoAlbum.GetItens());
+        }
+
+        public ActionResult Manager(int? id)
+        {
+            return View(faTipoAlbum.GetObj(id));
+        }
+
+        [HttpPost, ValidateInput(false), ValidateAntiForgeryToken]
+        public ActionResult Manager(TipoAlbum model)
+        {
+            if (ModelState.IsValid)
+            {
+                faTipoAlbum.SaveOrUpdate(model);
+                return RedirectToAction("Index", new { msg = "create-sucesso" });
+            }
+            else
+            {
+                return View(model);
+            }
+        }
+
+        public ActionResult Delete(int id)
+        {
+            bool remove = faTipoAlbum.DeleteObj(id);
+
+            if (remove) return RedirectToAction("Index", new { msg = "delete-sucesso" });
+            else return RedirectToAction("Index", new { msg = "delete-fail" });
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Web.Mvc;
+
+namespace Plataforma.Controllers
+{
+    [Authorize]
+    public class BaseController : Controller
+    {
+    }
+}
