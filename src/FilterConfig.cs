@@ -8,6 +8,7 @@ namespace Plataforma
         public static void RegisterGlobalFilters(GlobalFilterCollection filters)
         {
             filters.Add(new HandleErrorAttribute());
+            filters.Add(new ActionNameFilter());
         }
     }
 }

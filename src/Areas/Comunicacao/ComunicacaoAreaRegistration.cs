@@ -1,5 +1,4 @@
 using System.Web.Mvc;
-using Plataforma.Areas.Administrador;
 
 namespace Plataforma.Areas.Comunicacao
 {

@@ -4,7 +4,6 @@ using System.Web.Mvc;
 using Data.Models;
 using System.Linq;
 using Data;
-using System.Data.Entity.Validation;
 
 namespace Plataforma.Areas.CMS.Controllers
 {

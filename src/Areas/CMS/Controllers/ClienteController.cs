@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.Mvc;
 
 using Data.Models;
-using Framework.DAO.Adapters;
 using Framework.Factories.Vendas;
 using Framework.Factories.CMS;
 using Framework.Tools;

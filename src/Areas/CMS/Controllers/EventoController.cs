@@ -7,7 +7,6 @@ using Plataforma.Controllers;
 using Framework.Tools;
 using Data.Repositories;
 using System.Linq.Expressions;
-using Framework.Tools.Extensions;
 
 namespace Plataforma.Areas.Cms.Controllers
 {

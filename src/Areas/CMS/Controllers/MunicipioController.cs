@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.Mvc;
 
 using Data.Models;
-using Framework.DAO.Adapters;
 using Framework.Factories.CMS;
 using Framework.Tools;
 using Plataforma.Controllers;

@@ -5,9 +5,6 @@ using Framework.Factories.Propriedades;
 
 using Data.Models;
 
-using Framework.Util.General;
-using Framework.Util.General.Interfaces;
-using Framework.Util.General.Structs;
 
 using Newtonsoft.Json;
 

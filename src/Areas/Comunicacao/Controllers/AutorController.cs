@@ -3,9 +3,6 @@ using System.Web;
 using System.Web.Mvc;
 using Framework.Factories.Comunicacao;
 using Framework.Factories.CMS;
-using Plataforma.Models.Tools;
-using Data.Util;
-using Utils;
 
 namespace Plataforma.Areas.Comunicacao.Controllers
 {

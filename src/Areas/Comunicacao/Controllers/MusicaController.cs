@@ -4,9 +4,6 @@ using Framework.Factories.Comunicacao;
 
 using Data.Models;
 
-using Framework.Util.General;
-using Framework.Util.General.Interfaces;
-using Framework.Util.General.Structs;
 
 using Newtonsoft.Json;
 

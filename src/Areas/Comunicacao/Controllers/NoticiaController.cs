@@ -6,9 +6,6 @@ using Framework.Factories.Comunicacao;
 using Framework.Factories.Pessoas;
 using Framework.Factories.Propriedades;
 using Framework.Factories.CMS;
-using Plataforma.Models.Tools;
-using Data.Util;
-using Utils;
 
 namespace Plataforma.Areas.Comunicacao.Controllers
 {

@@ -4,7 +4,6 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Web.Mvc;
-using Framework.Tools.Extensions;
 using Plataforma.Controllers;
 namespace Plataforma.Areas.Pessoas.Controllers
 {

@@ -8,7 +8,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Mvc;
-using Framework.Tools.Extensions;
 using Plataforma.Controllers;
 namespace Plataforma.Areas.Pessoas.Controllers
 {

@@ -2,7 +2,6 @@ using System.Web.Mvc;
 using Plataforma.Controllers;
 using LumenWorks.Framework.IO.Csv;
 using Data.Models;
-using Framework.Tools.Extensions;
 using Framework.Tools;
 using System;
 using Data.Repositories;

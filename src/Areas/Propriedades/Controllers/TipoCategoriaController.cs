@@ -6,9 +6,6 @@ using Framework.Factories.CMS;
 
 using Data.Models;
 
-using Framework.Util.General;
-using Framework.Util.General.Interfaces;
-using Framework.Util.General.Structs;
 
 
 using Plataforma.Controllers;
