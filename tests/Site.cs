@@ -34,16 +34,60 @@ public class Site
     {
         var response = Http.GetAsync(path).Result;
         Assert.True(response.IsSuccessStatusCode, path + ": " + (int)response.StatusCode);
-        return response.Content.ReadAsStringAsync().Result;
+        return WebUtility.HtmlDecode(response.Content.ReadAsStringAsync().Result);
     }
 
+    /// <summary>
+    /// Posts the form at path as a browser does: its hidden fields (token, key) with the given fields over them.
+    /// </summary>
     public HttpResponseMessage Post(string path, Dictionary<string, string> form, bool token = true)
     {
         if (token)
-            form["__RequestVerificationToken"] = Regex.Match(Get(path), "__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]+)").Groups[1].Value;
+        {
+            foreach (Match input in Regex.Matches(Get(path), "<input[^>]*type=\"hidden\"[^>]*>"))
+            {
+                string name = Regex.Match(input.Value, "name=\"([^\"]+)").Groups[1].Value;
+                form.TryAdd(name, WebUtility.HtmlDecode(Regex.Match(input.Value, "value=\"([^\"]*)").Groups[1].Value));
+            }
+        }
         return Http.PostAsync(path, new FormUrlEncodedContent(form)).Result;
     }
 
+    public static Dictionary<string, string> Form(string fields)
+    {
+        return fields.Split('&', StringSplitOptions.RemoveEmptyEntries).Select(a => a.Split('=')).ToDictionary(a => a[0], a => a[1]);
+    }
+
+    /// <summary>
+    /// The list page that the layout's menu links for the controller of the area.
+    /// </summary>
+    public static string Menu(Site site, string area, string controller)
+    {
+        string menu = Regex.Match(site.Get("/Home/About"), "<b>" + area + "</b>.*?</p>", RegexOptions.Singleline).Value;
+        return Link(menu, controller);
+    }
+
+    public static string Link(string html, string text)
+    {
+        return Regex.Match(html, "href=\"([^\"]+)\">" + Regex.Escape(text) + "</a>").Groups[1].Value;
+    }
+
+    /// <summary>
+    /// The link named text in the list row of the key id.
+    /// </summary>
+    public static string RowLink(string list, string id, string text)
+    {
+        return Link(Regex.Match(list, "<td>" + id + "</td>.*?</tr>", RegexOptions.Singleline).Value, text);
+    }
+
+    /// <summary>
+    /// The key in the first cell of the list row whose second cell holds text.
+    /// </summary>
+    public static string Id(string list, string text)
+    {
+        return Regex.Match(list, @"<td>(\d+)</td>\s*<td>" + Regex.Escape(text) + "</td>").Groups[1].Value;
+    }
+
     public static string Path(HttpResponseMessage response) => response.RequestMessage.RequestUri.AbsolutePath;
-    public static string Text(HttpResponseMessage response) => response.Content.ReadAsStringAsync().Result;
+    public static string Text(HttpResponseMessage response) => WebUtility.HtmlDecode(response.Content.ReadAsStringAsync().Result);
 }
