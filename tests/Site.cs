@@ -32,6 +32,7 @@ public class Site
 
     public string Get(string path)
     {
+        Assert.False(string.IsNullOrEmpty(path), "no link");
         var response = Http.GetAsync(path).Result;
         Assert.True(response.IsSuccessStatusCode, path + ": " + (int)response.StatusCode);
         return WebUtility.HtmlDecode(response.Content.ReadAsStringAsync().Result);
