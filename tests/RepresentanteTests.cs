@@ -1,0 +1,54 @@
+using System.Text;
+using System.Text.RegularExpressions;
+
+namespace Plataforma.Tests;
+
+public class RepresentanteTests
+{
+    static readonly Site admin = Site.Admin();
+
+    static string Import(string fileName, string content)
+    {
+        string list = admin.Get(Site.Menu(admin, "Pessoas", "Representante"));
+        string action = Regex.Match(list, "<form method=\"post\" enctype=\"multipart/form-data\" action=\"([^\"]+)\"").Groups[1].Value;
+        var form = new MultipartFormDataContent { { new ByteArrayContent(Encoding.ASCII.GetBytes(content)), "files[]", fileName } };
+        return Site.Text(admin.Http.PostAsync(action, form).Result);
+    }
+
+    static string Create(string nome)
+    {
+        return Site.Id(Site.Text(admin.Post("/pessoas/representante", Site.Form("Nome=" + nome))), nome);
+    }
+
+    [Fact]
+    public void CsvImportAddsEachRowAndMarksTheUnenabledDeleted()
+    {
+        string estado = ScreenTests.StateAndCity("Cidade Teste");
+        string antigo = ScreenTests.Unique("Antigo");
+        Create(antigo);
+        string sufixo = ScreenTests.Unique("");
+
+        var list = Import("representantes.csv", "NOME_CLIENTE;RUA;NUMERO;BAIRRO;CIDADE;UF;TELEFONE\n" +
+            $"Empresa A{sufixo};Rua Um;10;Centro;Cidade A;ET;1111\n" +
+            $"Empresa B{sufixo};Rua Dois;20;Vila Nova;Cidade B;ET;2222\n");
+
+        Assert.Contains("upload-sucesso", list);
+        Assert.DoesNotContain(antigo, list);
+        Assert.Matches($"<td>Cidade A</td>\\s*<td>Empresa A{sufixo}</td>\\s*<td>Rua Um, 10 - Centro</td>\\s*<td>1111</td>\\s*<td>{estado}</td>", list);
+        Assert.Matches($"<td>Cidade B</td>\\s*<td>Empresa B{sufixo}</td>\\s*<td>Rua Dois, 20 - Vila Nova</td>\\s*<td>2222</td>\\s*<td>{estado}</td>", list);
+    }
+
+    [Fact]
+    public void FileNotEndingInCsvImportsNothing()
+    {
+        string antigo = ScreenTests.Unique("Antigo");
+        Create(antigo);
+        string sufixo = ScreenTests.Unique("");
+
+        var list = Import("representantes.txt", "NOME_CLIENTE;RUA;NUMERO;BAIRRO;CIDADE;UF;TELEFONE\n" +
+            $"Empresa{sufixo};Rua Um;10;Centro;Cidade A;ET;1111\n");
+
+        Assert.Contains(antigo, list);
+        Assert.DoesNotContain("Empresa" + sufixo, list);
+    }
+}
