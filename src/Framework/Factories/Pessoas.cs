@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Linq;
 using Data.Models;
 using Data.Repositories;
 
