@@ -15,17 +15,12 @@ public class RepresentanteTests
         return Site.Text(admin.Http.PostAsync(action, form).Result);
     }
 
-    static string Create(string nome)
-    {
-        return Site.Id(Site.Text(admin.Post("/pessoas/representante", Site.Form("Nome=" + nome))), nome);
-    }
-
     [Fact]
     public void CsvImportAddsEachRowAndMarksTheUnenabledDeleted()
     {
         string estado = ScreenTests.StateAndCity("Cidade Teste");
         string antigo = ScreenTests.Unique("Antigo");
-        Create(antigo);
+        admin.Create("Pessoas", "Representante", antigo);
         string sufixo = ScreenTests.Unique("");
 
         var list = Import("representantes.csv", "NOME_CLIENTE;RUA;NUMERO;BAIRRO;CIDADE;UF;TELEFONE\n" +
@@ -42,7 +37,7 @@ public class RepresentanteTests
     public void FileNotEndingInCsvImportsNothing()
     {
         string antigo = ScreenTests.Unique("Antigo");
-        Create(antigo);
+        admin.Create("Pessoas", "Representante", antigo);
         string sufixo = ScreenTests.Unique("");
 
         var list = Import("representantes.txt", "NOME_CLIENTE;RUA;NUMERO;BAIRRO;CIDADE;UF;TELEFONE\n" +

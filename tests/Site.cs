@@ -54,6 +54,14 @@ public class Site
         return Http.PostAsync(path, new FormUrlEncodedContent(form)).Result;
     }
 
+    /// <summary>
+    /// Creates an item named nome from the list's "Novo" link, as the menu reaches it; gives its key.
+    /// </summary>
+    public string Create(string area, string controller, string nome, string fields = "")
+    {
+        return Id(Text(Post(Link(Get(Menu(this, area, controller)), "Novo"), Form("Nome=" + nome + fields))), nome);
+    }
+
     public static Dictionary<string, string> Form(string fields)
     {
         return fields.Split('&', StringSplitOptions.RemoveEmptyEntries).Select(a => a.Split('=')).ToDictionary(a => a[0], a => a[1]);

@@ -6,12 +6,6 @@ public class VoucherTests
 {
     static readonly Site admin = Site.Admin();
 
-    static string Create(string area, string controller, string fields)
-    {
-        string nome = ScreenTests.Unique(controller);
-        return Site.Id(Site.Text(admin.Post(Site.Link(admin.Get(Site.Menu(admin, area, controller)), "Novo"), Site.Form("Nome=" + nome + fields))), nome);
-    }
-
     static string Voucher(string produto, string date, int valor, int credito, bool pago)
     {
         admin.Post("/cms/voucheremitido", Site.Form($"Produto_ID={produto}&DataEmissao={date}&ValorPromocao={valor}&Credito={credito}&Aberto={!pago}&Pago={pago}"));
@@ -25,7 +19,7 @@ public class VoucherTests
     [Fact]
     public void FiltersNarrowTheListAndTotalsMatchIt()
     {
-        string produto = Create("Catalogo", "Produto", "");
+        string produto = admin.Create("Catalogo", "Produto", ScreenTests.Unique("Produto"));
         Voucher(produto, "2026-11-10", 11, 5, true);
         Voucher(produto, "2026-12-10", 22, 7, false);
         Voucher(produto, "2026-12-12", 33, 9, true);
@@ -47,7 +41,7 @@ public class VoucherTests
     [Fact]
     public void SetPagoTogglesThePaidDate()
     {
-        string produto = Create("Catalogo", "Produto", "");
+        string produto = admin.Create("Catalogo", "Produto", ScreenTests.Unique("Produto"));
         string id = Voucher(produto, "2026-12-01", 44, 1, false);
 
         var hoje = DateTime.UtcNow.AddHours(-3).ToString("dd/MM/yyyy");
@@ -65,7 +59,7 @@ public class VoucherTests
         string nome = ScreenTests.Unique("Dental");
         var dentals = Site.Text(admin.Post("/cms/dental", Site.Form("Nome=" + nome + "&CPFCNPJ=123&Estado_ID=ET&Cidade=Cidade Teste&Senha=x")));
         string dental = Site.Id(dentals, nome);
-        string evento = Create("CMS", "Evento", "&Data=2030-01-01 10:00");
+        string evento = admin.Create("CMS", "Evento", ScreenTests.Unique("Evento"), "&Data=2030-01-01 10:00");
         string lista = Site.RowLink(admin.Get(Site.Menu(admin, "CMS", "Evento")), evento, "ListaDentais");
         string Row() => Regex.Match(admin.Get(lista), "<td>" + nome + "</td>.*?</tr>", RegexOptions.Singleline).Value;
         string setAtivo = Regex.Match(Row(), "setAtivo\\(this, '([^']+)'").Groups[1].Value;
