@@ -86,7 +86,7 @@ public class Site
     /// </summary>
     public static string RowLink(string list, string id, string text)
     {
-        return Link(Regex.Match(list, "<td>" + id + "</td>.*?</tr>", RegexOptions.Singleline).Value, text);
+        return Link(Regex.Match(list, @"<tr>\s*<td>" + id + "</td>.*?</tr>", RegexOptions.Singleline).Value, text);
     }
 
     /// <summary>
