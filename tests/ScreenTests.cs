@@ -9,13 +9,13 @@ public class ScreenTests
     /// <summary>
     /// A state with its city, for the client forms that look both up by Sigla and Nome.
     /// </summary>
-    public static string StateAndCity(string city)
+    public static string StateAndCity(string city, string state = "Estado Teste", string sigla = "ET")
     {
         lock (admin)
         {
-            if (Site.Id(admin.Get(Site.Menu(admin, "CMS", "Estado")), "Estado Teste") == "")
-                admin.Post("/CMS/Estado/Manager", Site.Form("Nome=Estado Teste&Sigla=ET"));
-            string estado = Site.Id(admin.Get(Site.Menu(admin, "CMS", "Estado")), "Estado Teste");
+            if (Site.Id(admin.Get(Site.Menu(admin, "CMS", "Estado")), state) == "")
+                admin.Post("/CMS/Estado/Manager", Site.Form("Nome=" + state + "&Sigla=" + sigla));
+            string estado = Site.Id(admin.Get(Site.Menu(admin, "CMS", "Estado")), state);
             if (Site.Id(admin.Get("/cms/municipios"), city) == "")
                 admin.Post("/cms/municipio", Site.Form("Estado_ID=" + estado + "&Nome=" + city));
             return estado;
