@@ -41,6 +41,25 @@ public class ClienteFormTests : IDisposable
         Until(() => Value("Cidade") == "São Paulo");
         Assert.Equal("SP", Value("Estado_ID"));
 
+        SavesInSaoPaulo(nome);
+    }
+
+    [Fact]
+    public void SavedDentalOpensInItsStateAndCityAndKeepsThemWhenSaved()
+    {
+        string id = Site.Admin().Create("CMS", "Dental", ScreenTests.Unique("Dental"), "&Senha=x&Estado_ID=SP&Cidade=São Paulo");
+        string nome = ScreenTests.Unique("Editado");
+        browser.Navigate().GoToUrl(Site.Url + "/cms/dentals");
+        browser.FindElement(By.XPath("//tr[td[1]='" + id + "']//a[.='Editar']")).Click();
+        Assert.Equal("SP", Value("Estado_ID"));
+        Assert.Equal("São Paulo", Value("Cidade"));
+        browser.FindElement(By.Name("Nome")).Clear();
+        browser.FindElement(By.Name("Nome")).SendKeys(nome);
+        SavesInSaoPaulo(nome);
+    }
+
+    void SavesInSaoPaulo(string nome)
+    {
         browser.FindElement(By.CssSelector("button[type=submit]")).Click();
         Until(() => browser.Url.Contains("create-sucesso"));
         string municipio = Site.Id(Site.Admin().Get("/cms/municipios"), "São Paulo");
