@@ -22,6 +22,7 @@ public class ClienteFormTests : IDisposable
         browser.Navigate().GoToUrl(Site.Url + "/");
         browser.FindElement(By.Name("login")).SendKeys("admin");
         browser.FindElement(By.Name("password")).SendKeys("admin" + Keys.Enter);
+        Until(() => browser.FindElements(By.LinkText("Sair")).Count > 0);
         browser.Navigate().GoToUrl(Site.Url + "/cms/dental");
     }
 
