@@ -7,11 +7,14 @@ public class RepresentanteTests
 {
     static readonly Site admin = Site.Admin();
 
-    static string Import(string fileName, string content)
+    static string Import(string fileName, string content, bool token = true)
     {
         string list = admin.Get(Site.Menu(admin, "Pessoas", "Representante"));
         string action = Regex.Match(list, "<form method=\"post\" enctype=\"multipart/form-data\" action=\"([^\"]+)\"").Groups[1].Value;
-        var form = new MultipartFormDataContent { { new ByteArrayContent(Encoding.ASCII.GetBytes(content)), "files[]", fileName } };
+        var form = new MultipartFormDataContent();
+        foreach (var field in token ? Site.Hidden(list) : new())
+            form.Add(new StringContent(field.Value), field.Key);
+        form.Add(new ByteArrayContent(Encoding.ASCII.GetBytes(content)), "files[]", fileName);
         return Site.Text(admin.Http.PostAsync(action, form).Result);
     }
 
@@ -22,6 +25,9 @@ public class RepresentanteTests
         string antigo = ScreenTests.Unique("Antigo");
         admin.Create("Pessoas", "Representante", antigo);
         string sufixo = ScreenTests.Unique("");
+
+        Import("representantes.csv", "NOME_CLIENTE;RUA;NUMERO;BAIRRO;CIDADE;UF;TELEFONE\n", token: false);
+        Assert.Contains(antigo, admin.Get(Site.Menu(admin, "Pessoas", "Representante")));
 
         var list = Import("representantes.csv", "NOME_CLIENTE;RUA;NUMERO;BAIRRO;CIDADE;UF;TELEFONE\n" +
             $"Empresa A{sufixo};Rua Um;10;Centro;Cidade A;ET;1111\n" +

@@ -80,7 +80,7 @@ public class ScreenTests
         Assert.Equal(id, Site.Id(list, novo));
         Assert.DoesNotContain(nome, list);
 
-        list = site.Get(Site.RowLink(list, id, "Excluir"));
+        list = Site.Text(site.Send(list, Site.Button(Site.Row(list, id), "Excluir")));
         Assert.Contains("delete-sucesso", list);
         Assert.DoesNotContain(novo, list);
     }
@@ -140,7 +140,17 @@ public class ScreenTests
     [Fact]
     public void DeletingAMissingItemFails()
     {
-        Assert.Contains("delete-fail", admin.Get("/cms/banner/delete/987654"));
+        Assert.Contains("delete-fail", Site.Text(admin.Send(admin.Get("/cms/banners"), "/cms/banner/delete/987654")));
+    }
+
+    [Fact]
+    public void DeleteTakesAPostWithThePageToken()
+    {
+        string nome = Unique("Banner");
+        string id = Site.Id(Site.Text(admin.Post("/cms/banner", Site.Form("Nome=" + nome))), nome);
+        Assert.Equal(System.Net.HttpStatusCode.NotFound, admin.Http.GetAsync("/cms/banner/delete/" + id).Result.StatusCode);
+        Assert.False(admin.Http.PostAsync("/cms/banner/delete/" + id, null).Result.IsSuccessStatusCode);
+        Assert.Contains(nome, admin.Get("/cms/banners"));
     }
 
     [Fact]
@@ -148,8 +158,9 @@ public class ScreenTests
     {
         string nome = Unique("Produto");
         string id = Site.Id(Site.Text(admin.Post("/catalogo/produto", Site.Form("Nome=" + nome))), nome);
-        Assert.DoesNotContain(nome, admin.Get("/catalogo/produto/delete/" + id));
+        string list = admin.Get("/catalogo/produtos");
+        Assert.DoesNotContain(nome, Site.Text(admin.Send(list, "/catalogo/produto/delete/" + id)));
         // still there to be marked again; a removed item would give delete-fail
-        Assert.Contains("delete-sucesso", admin.Get("/catalogo/produto/delete/" + id));
+        Assert.Contains("delete-sucesso", Site.Text(admin.Send(list, "/catalogo/produto/delete/" + id)));
     }
 }

@@ -43,15 +43,29 @@ public class Site
     /// </summary>
     public HttpResponseMessage Post(string path, Dictionary<string, string> form, bool token = true)
     {
-        if (token)
-        {
-            foreach (Match input in Regex.Matches(Get(path), "<input[^>]*type=\"hidden\"[^>]*>"))
-            {
-                string name = Regex.Match(input.Value, "name=\"([^\"]+)").Groups[1].Value;
-                form.TryAdd(name, WebUtility.HtmlDecode(Regex.Match(input.Value, "value=\"([^\"]*)").Groups[1].Value));
-            }
-        }
+        return Send(token ? Get(path) : "", path, form);
+    }
+
+    /// <summary>
+    /// Posts to path as a button or script of the page does: the page's hidden fields (token) with the given fields over them.
+    /// </summary>
+    public HttpResponseMessage Send(string page, string path, Dictionary<string, string> form = null)
+    {
+        form ??= new();
+        foreach (var field in Hidden(page))
+            form.TryAdd(field.Key, field.Value);
         return Http.PostAsync(path, new FormUrlEncodedContent(form)).Result;
+    }
+
+    public static Dictionary<string, string> Hidden(string page)
+    {
+        var fields = new Dictionary<string, string>();
+        foreach (Match input in Regex.Matches(page, "<input[^>]*type=\"hidden\"[^>]*>"))
+        {
+            string name = Regex.Match(input.Value, "name=\"([^\"]+)").Groups[1].Value;
+            fields.TryAdd(name, WebUtility.HtmlDecode(Regex.Match(input.Value, "value=\"([^\"]*)").Groups[1].Value));
+        }
+        return fields;
     }
 
     /// <summary>
@@ -82,12 +96,22 @@ public class Site
     }
 
     /// <summary>
-    /// The link named text in the list row of the key id.
+    /// The address that the button named text posts to.
     /// </summary>
-    public static string RowLink(string list, string id, string text)
+    public static string Button(string html, string text)
     {
-        return Link(Regex.Match(list, @"<tr>\s*<td>" + id + "</td>.*?</tr>", RegexOptions.Singleline).Value, text);
+        return Regex.Match(html, "formaction=\"([^\"]+)\">" + Regex.Escape(text) + "</button>").Groups[1].Value;
     }
+
+    /// <summary>
+    /// The list row of the key id.
+    /// </summary>
+    public static string Row(string list, string id)
+    {
+        return Regex.Match(list, @"<tr>\s*<td>" + id + "</td>.*?</tr>", RegexOptions.Singleline).Value;
+    }
+
+    public static string RowLink(string list, string id, string text) => Link(Row(list, id), text);
 
     /// <summary>
     /// The key in the first cell of the list row whose second cell holds text.

@@ -45,10 +45,12 @@ public class VoucherTests
         string id = Voucher(produto, "2026-12-01", 44, 1, false);
 
         var hoje = DateTime.UtcNow.AddHours(-3).ToString("dd/MM/yyyy");
-        string setPago = Regex.Match(List("produto=" + produto), "setPago\\(" + id + ", '([^']+)'").Groups[1].Value;
-        Assert.Equal("{\"sucesso\":\"ok\",\"data\":\"" + hoje + "\"}", admin.Get(setPago));
+        string list = List("produto=" + produto);
+        string setPago = Regex.Match(list, "setPago\\(" + id + ", '([^']+)'").Groups[1].Value;
+        Assert.Equal(System.Net.HttpStatusCode.NotFound, admin.Http.GetAsync(setPago).Result.StatusCode);
+        Assert.Equal("{\"sucesso\":\"ok\",\"data\":\"" + hoje + "\"}", Site.Text(admin.Send(list, setPago)));
         Assert.Contains("<td id=\"pago-" + id + "\">" + hoje + "</td>", List("produto=" + produto));
-        Assert.Equal("{\"sucesso\":\"del\",\"data\":\"\"}", admin.Get(setPago));
+        Assert.Equal("{\"sucesso\":\"del\",\"data\":\"\"}", Site.Text(admin.Send(list, setPago)));
         Assert.Contains("<td id=\"pago-" + id + "\"></td>", List("produto=" + produto));
     }
 
@@ -63,11 +65,12 @@ public class VoucherTests
         string lista = Site.RowLink(admin.Get(Site.Menu(admin, "CMS", "Evento")), evento, "ListaDentais");
         string Row() => Regex.Match(admin.Get(lista), "<td>" + nome + "</td>.*?</tr>", RegexOptions.Singleline).Value;
         string setAtivo = Regex.Match(Row(), "setAtivo\\(this, '([^']+)'").Groups[1].Value;
-        string SetAtivo() => admin.Get(setAtivo);
+        string SetAtivo() => Site.Text(admin.Send(admin.Get(lista), setAtivo));
 
         Assert.Contains("<td>123</td>", Row());
         Assert.Contains("<td>Cidade Teste - ET</td>", Row());
         Assert.Contains("<span>Não</span>", Row());
+        Assert.Equal(System.Net.HttpStatusCode.NotFound, admin.Http.GetAsync(setAtivo).Result.StatusCode);
         Assert.Equal("{\"status\":\"ok\"}", SetAtivo());
         Assert.Contains("<span>Sim</span>", Row());
         Assert.Equal("{\"status\":\"del\"}", SetAtivo());

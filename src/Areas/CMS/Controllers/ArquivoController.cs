@@ -38,6 +38,7 @@ namespace Plataforma.Areas.CMS.Controllers
             }
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             bool result = faArquivo.DeleteObj(id);

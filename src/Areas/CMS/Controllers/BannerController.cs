@@ -75,6 +75,7 @@ namespace Plataforma.Areas.CMS.Controllers
             }
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             var a = faBanner.DeleteObj(id);

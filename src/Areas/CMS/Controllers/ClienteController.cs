@@ -62,6 +62,7 @@ namespace Plataforma.Areas.CMS.Controllers
 		
         //
         // GET: /CMS/Cliente/Delete/id=5
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             bool resp = faCliente.DeleteObj(id);

@@ -42,6 +42,7 @@ namespace Plataforma.Areas.CMS.Controllers
             }
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             var a = faConvenio.DeleteObj(id);

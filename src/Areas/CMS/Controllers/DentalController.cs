@@ -66,6 +66,7 @@ namespace Plataforma.Areas.CMS.Controllers
             return RedirectToAction("Index", new { txtMensagem = "create-sucesso" });
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             var a = faCliente.DeleteObj(id);

@@ -43,6 +43,7 @@ namespace Plataforma.Areas.CMS.Controllers
 
         //
         // GET: /CMS/Estado/Delete/id=5
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             bool resp = faEstado.DeleteObj(id);

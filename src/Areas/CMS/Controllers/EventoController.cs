@@ -41,6 +41,7 @@ namespace Plataforma.Areas.Cms.Controllers
             }
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             bool Obj = faEvento.DeleteObj(id);
@@ -74,6 +75,7 @@ namespace Plataforma.Areas.Cms.Controllers
         }
 
 
+        [HttpPost, ValidateAntiForgeryToken]
         public JsonResult SetAtivo(string cliente_id, string evento_id)
         {
            int cliente =  Convert.ToInt32(cliente_id);

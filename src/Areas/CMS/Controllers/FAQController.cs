@@ -40,6 +40,7 @@ namespace Plataforma.Areas.CMS.Controllers
             }
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             bool result = faFAQ.DeleteObj(id);

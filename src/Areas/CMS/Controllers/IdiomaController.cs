@@ -26,6 +26,7 @@ namespace Plataforma.Areas.CMS.Controllers {
             }
         }
         
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             bool result = faIdioma.DeleteObj(id);

@@ -43,6 +43,7 @@ namespace Plataforma.Areas.CMS.Controllers
 
         //
         // GET: /CMS/Municipio/Delete/id=5
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             bool resp = faMunicipio.DeleteObj(id);

@@ -39,6 +39,7 @@ namespace Plataforma.Areas.CMS.Controllers
             }
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             bool result = faPage.DeleteObj(id);

@@ -48,6 +48,7 @@ namespace Plataforma.Areas.CMS.Controllers
 
         //
         // GET: /CMS/Servico/Delete/id=5
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             bool resp = faServico.DeleteObj(id);

@@ -36,6 +36,7 @@ namespace Plataforma.Areas.CMS.Controllers
             }
         }
         
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             bool result = faTipoPage.DeleteObj(id);

@@ -54,6 +54,7 @@ namespace Plataforma.Areas.CMS.Controllers
 
         //
         // GET: /CMS/Voucher/Delete/id=5
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             bool resp = faVoucher.DeleteObj(id);

@@ -114,6 +114,7 @@ namespace Plataforma.Areas.CMS.Controllers
         /// Ação para deletar um voucher emitido;
         /// </summary>
         /// <param name="id">ID do voucher emitido;</param>
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             var deleteReturn = faVoucherEmitido.DeleteObj(id);
@@ -126,6 +127,7 @@ namespace Plataforma.Areas.CMS.Controllers
 
         #endregion gerenciamento de vouchers emitidos;
 
+        [HttpPost, ValidateAntiForgeryToken]
         public JsonResult SetPago(string voucheremitido_id)
         {
             int areaid = Convert.ToInt32(voucheremitido_id);

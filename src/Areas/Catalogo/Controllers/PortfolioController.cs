@@ -56,6 +56,7 @@ namespace Plataforma.Areas.Catalogo.Controllers
             }
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public JsonResult UpdateCor(int id, int cor)
         {
             var row = faPortfolioImagem.GetItens().Where(a => a.PortfolioImagem_ID == id).FirstOrDefault();
@@ -64,6 +65,7 @@ namespace Plataforma.Areas.Catalogo.Controllers
             return Json("OK", JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public JsonResult UpdateOrdem(int id, string ordem)
         {
             var row = faPortfolioImagem.GetItens().Where(a => a.PortfolioImagem_ID == id).FirstOrDefault();
@@ -72,6 +74,7 @@ namespace Plataforma.Areas.Catalogo.Controllers
             return Json("OK", JsonRequestBehavior.AllowGet);
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public JsonResult UpdateOrdemPortfolio(int id, string ordem)
         {
             var row = faPortfolio.GetItens().Where(a => a.Portfolio_ID == id).FirstOrDefault();
@@ -81,6 +84,7 @@ namespace Plataforma.Areas.Catalogo.Controllers
         }
 
         // GET: Catalogo/Portfolio/Delete
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             bool t = faPortfolio.DeleteObj(id);
@@ -111,6 +115,7 @@ namespace Plataforma.Areas.Catalogo.Controllers
             return RedirectToRoute("catalogo.Portfolios", new { alert = "NotFound" });
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult ExcluirImagem(int id)
         {
             var imagem = faPortfolioImagem.FindBy(a => a.Ativo == true && a.PortfolioImagem_ID == id).FirstOrDefault();
@@ -122,7 +127,7 @@ namespace Plataforma.Areas.Catalogo.Controllers
             return RedirectToAction("imagens", new { alert = "DeleteImagem", id = imagem?.Portfolio_ID });
         }
 
-        [HttpPost]
+        [HttpPost, ValidateAntiForgeryToken]
         public virtual ActionResult Upload(string hiddenid)
         {
             int idImovel = Convert.ToInt32(hiddenid);

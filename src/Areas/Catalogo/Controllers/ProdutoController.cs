@@ -54,6 +54,7 @@ namespace Plataforma.Areas.Catalogo.Controllers
             }
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             bool result = faProduto.DeleteObj(id);
@@ -83,6 +84,7 @@ namespace Plataforma.Areas.Catalogo.Controllers
         }
 
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult ExcluirImagem(int id)
         {
 
@@ -98,7 +100,7 @@ namespace Plataforma.Areas.Catalogo.Controllers
 
         }
 
-        [HttpPost]
+        [HttpPost, ValidateAntiForgeryToken]
         public virtual ActionResult Upload(String hiddenid)
         {
             int id = Convert.ToInt32(hiddenid);

@@ -49,6 +49,7 @@ namespace Plataforma.Areas.Comunicacao.Controllers
            
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             bool r = faArtigo.DeleteObj(id);

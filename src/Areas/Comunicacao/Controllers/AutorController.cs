@@ -45,6 +45,7 @@ namespace Plataforma.Areas.Comunicacao.Controllers
            
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             bool r = faAutor.DeleteObj(id);

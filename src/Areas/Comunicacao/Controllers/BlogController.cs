@@ -50,6 +50,7 @@ namespace Plataforma.Areas.Comunicacao.Controllers
             }           
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             bool r = faBlog.DeleteObj(id);

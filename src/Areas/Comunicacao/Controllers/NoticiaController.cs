@@ -54,6 +54,7 @@ namespace Plataforma.Areas.Comunicacao.Controllers
            
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             bool r = faNoticia.DeleteObj(id);

@@ -45,6 +45,7 @@ namespace Plataforma.Areas.Pessoas.Controllers
         }
 
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             bool Obj = faEquipe.DeleteObj(id);

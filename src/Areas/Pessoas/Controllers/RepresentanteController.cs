@@ -46,7 +46,7 @@ namespace Plataforma.Areas.Pessoas.Controllers
             }
         }
 
-        [HttpPost]
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Index(HttpPostedFileBase upload)
         {
             if (ModelState.IsValid)
@@ -116,6 +116,7 @@ namespace Plataforma.Areas.Pessoas.Controllers
         }
 
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             bool Obj = faRepresentante.DeleteObj(id);

@@ -42,6 +42,7 @@ namespace Plataforma.Areas.Pessoas.Controllers
                 return View(model);
             }
         }
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             bool Obj = faUsers.DeleteObj(id,"");

@@ -48,6 +48,7 @@ namespace Plataforma.Areas.Propriedades.Controllers
             }
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             bool remove = faCategoria.DeleteObj(id);

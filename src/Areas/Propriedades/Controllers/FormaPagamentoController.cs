@@ -40,6 +40,7 @@ namespace Plataforma.Areas.Propriedades.Controllers
             }
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             bool remove = faFormaPagamento.DeleteObj(id);

@@ -45,6 +45,7 @@ namespace Plataforma.Areas.Propriedades.Controllers
             }
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             bool remove = faTipoCategoria.DeleteObj(id);

@@ -38,6 +38,7 @@ namespace Plataforma.Areas.Vendas.Controllers
             return View(model);
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             bool ehExcluido = faCarrinhoItem.DeleteObj(id);

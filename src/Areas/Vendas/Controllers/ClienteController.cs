@@ -40,6 +40,7 @@ namespace Plataforma.Areas.Vendas.Controllers
             return View(model);
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             bool ehExcluido = faCliente.DeleteObj(id);
