@@ -124,7 +124,7 @@ namespace Plataforma.Areas.Catalogo.Controllers
                 imagem.Ativo = false;
                 faPortfolioImagem.Update(imagem);
             }
-            return RedirectToAction("imagens", new { alert = "DeleteImagem", id = imagem?.Portfolio_ID });
+            return RedirectToAction("imagens", new { alert = "DeleteImagem", id = imagem?.Portfolio_ID ?? 0 });
         }
 
         [HttpPost, ValidateAntiForgeryToken]
@@ -140,6 +140,7 @@ namespace Plataforma.Areas.Catalogo.Controllers
             var FileName = "";
             var fileNameJPG = "";
             var upload = "";
+            string erro = null;
 
             Data.Models.PortfolioImagem ft = new Data.Models.PortfolioImagem();
             if (postedFile != null && postedFile.ContentLength > 0)
@@ -171,6 +172,7 @@ namespace Plataforma.Areas.Catalogo.Controllers
                         }
                     }
                 }
+                wd.Dispose();
 
                 try
                 {
@@ -191,7 +193,7 @@ namespace Plataforma.Areas.Catalogo.Controllers
                             .Quality(80)
                             .Save(fs);
 
-                                Data.Models.PortfolioImagem img = new Data.Models.PortfolioImagem();
+                                Data.Models.PortfolioImagem img = ft;
                                 img.Imagem = pathServidor + fileNameJPG;
                                 img.Ativo = true;
                                 img.Portfolio_ID = idImovel;
@@ -204,12 +206,15 @@ namespace Plataforma.Areas.Catalogo.Controllers
                     catch (Exception ex)
                     {
                         ArquivoLog(idImovel + "Erro ao salvar foto do imovel registro: " + ex.InnerException + ex.Message + file, "savepasta", "imagens");
+                        erro = ex.Message;
                     }
                 }
                 catch (Exception ex)
                 {
                     ArquivoLog(idImovel + "Erro ao salvar foto do imovel pasta: " + ex.InnerException + ex.Message + file, "savepasta", "imagens");
+                    erro = ex.Message;
                 }
+                System.IO.File.Delete(HostingEnvironment.MapPath(pathString));
 
             }
             var result = new
@@ -221,8 +226,9 @@ namespace Plataforma.Areas.Catalogo.Controllers
                     name = ft.Imagem,
                     type = "image/webp",
                     size = postedFile != null ? postedFile.ContentLength : 0,
-                    url = pathServidor + fileNameJPG,
-                    thumbnailUrl = pathServidor + fileNameJPG,
+                    url = erro == null ? pathServidor + fileNameJPG : null,
+                    thumbnailUrl = erro == null ? pathServidor + fileNameJPG : null,
+                    error = erro
                 },
              }
             };

@@ -96,7 +96,7 @@ namespace Plataforma.Areas.Catalogo.Controllers
                 faProdutoImagem.Update(result);
             }
 
-            return RedirectToAction("imagens", new { hash = "DeleteImagem", id = result.Produto_ID });
+            return RedirectToAction("imagens", new { hash = "DeleteImagem", id = result?.Produto_ID ?? 0 });
 
         }
 
@@ -112,6 +112,7 @@ namespace Plataforma.Areas.Catalogo.Controllers
             string fileNameWithExtension = "";
             string fileNameWebp = "";
             string fileUrl = "";
+            string erro = null;
 
             ProdutoImagem model = new ProdutoImagem();
 
@@ -123,7 +124,7 @@ namespace Plataforma.Areas.Catalogo.Controllers
                 var guid = Guid.NewGuid().ToString("D");
 
                 //Altera o nome do arquivo
-                fileNameWithExtension = Path.GetFileNameWithoutExtension(fileName) + @guid + Path.GetExtension(fileData.FileName);
+                fileNameWithExtension = Path.GetFileNameWithoutExtension(fileName) + @guid + Path.GetExtension(fileData.FileName).ToLowerInvariant();
                 fileNameWebp = Path.GetFileNameWithoutExtension(fileName) + @guid + ".webp";
 
                 //Define a url do arquivo
@@ -159,6 +160,7 @@ namespace Plataforma.Areas.Catalogo.Controllers
                         fileStream.Write(bytes, 0, bytes.Length);
                     }
                 }
+                img.Dispose();
 
                 try
                 {
@@ -181,7 +183,7 @@ namespace Plataforma.Areas.Catalogo.Controllers
                                     .Quality(80)
                                     .Save(cpoy);
 
-                                var faPrd = new ProdutoImagem();
+                                var faPrd = model;
                                 faPrd.Imagem = currentFolder + fileNameWebp;
                                 faPrd.Ativo = true;
                                 faPrd.Produto_ID = id;
@@ -195,13 +197,16 @@ namespace Plataforma.Areas.Catalogo.Controllers
                     catch (Exception ex)
                     {
                         ArquivoLog(id + "Erro ao salvar foto do imovel registro: " + ex.InnerException + ex.Message + fileName, "savepasta", "imagens");
+                        erro = ex.Message;
                     }
 
                 }
                 catch (Exception ex)
                 {
                     ArquivoLog(id + "Erro ao salvar foto do imovel pasta: " + ex.InnerException + ex.Message + fileName, "savepasta", "imagens");
+                    erro = ex.Message;
                 }
+                System.IO.File.Delete(System.Web.Hosting.HostingEnvironment.MapPath(tempUrl));
 
             }
 
@@ -211,8 +216,9 @@ namespace Plataforma.Areas.Catalogo.Controllers
                                   name = model.Imagem,
                                   type = "image/webp",
                                   size = fileData != null ? fileData.ContentLength : 0,
-                                  url = currentFolder + fileNameWebp,
-                                  deleteUrl = currentFolder + fileNameWebp
+                                  url = erro == null ? currentFolder + fileNameWebp : null,
+                                  deleteUrl = erro == null ? currentFolder + fileNameWebp : null,
+                                  error = erro
                               }}
             });
 
