@@ -14,7 +14,8 @@ public class RepresentanteTests
         var form = new MultipartFormDataContent();
         foreach (var field in token ? Site.Hidden(list) : new())
             form.Add(new StringContent(field.Value), field.Key);
-        form.Add(new ByteArrayContent(Encoding.ASCII.GetBytes(content)), "files[]", fileName);
+        if (fileName != null)
+            form.Add(new ByteArrayContent(Encoding.UTF8.GetBytes(content)), "files[]", fileName);
         return Site.Text(admin.Http.PostAsync(action, form).Result);
     }
 
@@ -30,25 +31,29 @@ public class RepresentanteTests
         Assert.Contains(antigo, admin.Get(Site.Menu(admin, "Pessoas", "Representante")));
 
         var list = Import("representantes.csv", "NOME_CLIENTE;RUA;NUMERO;BAIRRO;CIDADE;UF;TELEFONE\n" +
-            $"Empresa A{sufixo};Rua Um;10;Centro;Cidade A;ET;1111\n" +
+            $"Empresa Ação+{sufixo};Rua Um;10;Centro;Cidade A;ET;1111\n" +
             $"Empresa B{sufixo};Rua Dois;20;Vila Nova;Cidade B;ET;2222\n");
 
         Assert.Contains("upload-sucesso", list);
         Assert.DoesNotContain(antigo, list);
-        Assert.Matches($"<td>Cidade A</td>\\s*<td>Empresa A{sufixo}</td>\\s*<td>Rua Um, 10 - Centro</td>\\s*<td>1111</td>\\s*<td>{estado}</td>", list);
+        Assert.Matches($"<td>Cidade A</td>\\s*<td>Empresa Ação\\+{sufixo}</td>\\s*<td>Rua Um, 10 - Centro</td>\\s*<td>1111</td>\\s*<td>{estado}</td>", list);
         Assert.Matches($"<td>Cidade B</td>\\s*<td>Empresa B{sufixo}</td>\\s*<td>Rua Dois, 20 - Vila Nova</td>\\s*<td>2222</td>\\s*<td>{estado}</td>", list);
     }
 
-    [Fact]
-    public void FileNotEndingInCsvImportsNothing()
+    [Theory]
+    [InlineData("representantes.txt", "Formato do arquivo não é suportado")]
+    [InlineData(null, "Faça o Upload do arquivo")]
+    public void FileNotEndingInCsvOrNoFileImportsNothingAndSaysWhy(string fileName, string error)
     {
         string antigo = ScreenTests.Unique("Antigo");
         admin.Create("Pessoas", "Representante", antigo);
         string sufixo = ScreenTests.Unique("");
 
-        var list = Import("representantes.txt", "NOME_CLIENTE;RUA;NUMERO;BAIRRO;CIDADE;UF;TELEFONE\n" +
+        var list = Import(fileName, "NOME_CLIENTE;RUA;NUMERO;BAIRRO;CIDADE;UF;TELEFONE\n" +
             $"Empresa{sufixo};Rua Um;10;Centro;Cidade A;ET;1111\n");
 
+        Assert.Contains(error, list);
+        Assert.DoesNotContain("upload-sucesso", list);
         Assert.Contains(antigo, list);
         Assert.DoesNotContain("Empresa" + sufixo, list);
     }

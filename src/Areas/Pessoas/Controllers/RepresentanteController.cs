@@ -64,7 +64,7 @@ namespace Plataforma.Areas.Pessoas.Controllers
 
                         Stream stream = upload.InputStream;
                         DataTable csvTable = new DataTable();
-                        using (CsvReader csvReader = new CsvReader(new StreamReader(stream, System.Text.Encoding.UTF7), true))
+                        using (CsvReader csvReader = new CsvReader(new StreamReader(stream, System.Text.Encoding.UTF8), true))
                         {
                             csvTable.Load(csvReader);
                         }
@@ -103,7 +103,7 @@ namespace Plataforma.Areas.Pessoas.Controllers
                     else
                     {
                         ModelState.AddModelError("Arquivo", "Formato do arquivo não é suportado");
-                        return RedirectToAction("Index", new { message = "upload-sucesso" });
+                        return View(faRepresentante.GetItens());
                     }
 
                 }
@@ -112,7 +112,7 @@ namespace Plataforma.Areas.Pessoas.Controllers
                     ModelState.AddModelError("Arquivo", "Faça o Upload do arquivo");
                 }
             }
-            return RedirectToAction("Index", new { message = "upload-sucesso" });
+            return View(faRepresentante.GetItens());
         }
 
 
