@@ -13,6 +13,17 @@ public class LoginTests
     }
 
     [Theory]
+    [InlineData("", false)]
+    [InlineData("&remember=on", true)]
+    public void OnlyARememberedLoginOutlastsTheBrowser(string remember, bool persistent)
+    {
+        var http = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, UseCookies = false }) { BaseAddress = new Uri(Site.Url) };
+        var response = http.PostAsync("/", new FormUrlEncodedContent(Site.Form("login=admin&password=admin" + remember))).Result;
+        string cookie = response.Headers.GetValues("Set-Cookie").Single(a => a.StartsWith(".MONOAUTH="));
+        Assert.Equal(persistent, cookie.Contains("expires="));
+    }
+
+    [Theory]
     [InlineData("admin", "errada")]
     [InlineData("admin", "")]
     [InlineData("", "admin")]

@@ -60,7 +60,7 @@ namespace Plataforma.Controllers
                         model.login, // nome
                         Helpers.HorarioBrasilia(), //Data/hora do login
                         DateTime.Now.AddHours(3), //expira em 3 horas
-                        true, // cookie persistente
+                        Lembrar, // cookie persistente se pedido
                         "admin", // role(s) (caso seja atribuido mais de um separar por virgula
                         FormsAuthentication.FormsCookiePath); // Path
 
@@ -75,7 +75,8 @@ namespace Plataforma.Controllers
                             Secure = secure
                         };
 
-                        Cookie.Expires = System.DateTime.Today.AddMonths(3);
+                        if (Lembrar)
+                            Cookie.Expires = System.DateTime.Today.AddMonths(3);
 
                         Response.Cookies.Set(Cookie);
 
