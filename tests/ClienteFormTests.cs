@@ -54,9 +54,11 @@ public class ClienteFormTests : IDisposable
         browser.FindElement(By.XPath("//tr[td[1]='" + id + "']//a[.='Editar']")).Click();
         Assert.Equal("SP", Value("Estado_ID"));
         Assert.Equal("São Paulo", Value("Cidade"));
+        string userId = Value("UserId");
         browser.FindElement(By.Name("Nome")).Clear();
         browser.FindElement(By.Name("Nome")).SendKeys(nome);
         SavesInSaoPaulo(nome);
+        Assert.Contains("<td>" + userId + "</td>", browser.PageSource);
     }
 
     void SavesInSaoPaulo(string nome)

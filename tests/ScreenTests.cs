@@ -154,6 +154,12 @@ public class ScreenTests
     }
 
     [Fact]
+    public void InvalidSalesClientFormComesBackWithItsLanguageList()
+    {
+        Assert.Contains("<select name=\"Idioma_ID\"", Site.Text(admin.Post("/vendas/cliente", Site.Form("Nome=x&Idioma_ID=abc"))));
+    }
+
+    [Fact]
     public void ItemWithExcluidoIsMarkedDeletedNotRemoved()
     {
         string nome = Unique("Produto");

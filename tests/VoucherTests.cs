@@ -39,6 +39,16 @@ public class VoucherTests
     }
 
     [Fact]
+    public void VouchersWithoutAValueListWithAnEmptyAverage()
+    {
+        string produto = admin.Create("Catalogo", "Produto", ScreenTests.Unique("Produto"));
+        admin.Post("/cms/voucheremitido", Site.Form($"Produto_ID={produto}&DataEmissao=2026-12-01"));
+        var list = List("produto=" + produto);
+        Assert.Contains("<b id=\"gerados\">1</b>", list);
+        Assert.Contains("<b id=\"ticket\"></b>", list);
+    }
+
+    [Fact]
     public void SetPagoTogglesThePaidDate()
     {
         string produto = admin.Create("Catalogo", "Produto", ScreenTests.Unique("Produto"));

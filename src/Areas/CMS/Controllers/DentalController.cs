@@ -57,7 +57,8 @@ namespace Plataforma.Areas.CMS.Controllers
             model.Url = (model.Nome).LimparUrl().RemoverAcentos();
 
             string uniqueID = Guid.NewGuid().ToString("n");
-            model.UserId = string.Format("{0}-{1}-{2}-{3}", uniqueID.Substring(0, 4), uniqueID.Substring(5, 4), uniqueID.Substring(8, 4), uniqueID.Substring(12, 4));
+            if (model.Cliente_ID <= 0) // Se não estiver editando
+                model.UserId = string.Format("{0}-{1}-{2}-{3}", uniqueID.Substring(0, 4), uniqueID.Substring(5, 4), uniqueID.Substring(8, 4), uniqueID.Substring(12, 4));
 
             if (model.Cliente_ID <= 0) // Se não estiver editando
                 model.Senha = cripto.EncryptPwd(model.Senha);

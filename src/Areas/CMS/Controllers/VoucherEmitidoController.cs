@@ -40,7 +40,7 @@ namespace Plataforma.Areas.CMS.Controllers
             {
                 DateTime datainicio = new DateTime(ano.Value, mes.Value, 1);
                 DateTime datafim = datainicio.AddMonths(1);
-                itens = itens.Where(a => a.DataEmissao >= datainicio && a.DataEmissao <= datafim);
+                itens = itens.Where(a => a.DataEmissao >= datainicio && a.DataEmissao < datafim);
             }
 
             if (status > 0)
@@ -73,7 +73,7 @@ namespace Plataforma.Areas.CMS.Controllers
             {
                 ViewBag.VoucherGerados = lt.Count;
 
-                ViewBag.TicketMedio = lt.Average(a => a.ValorPromocao).Value.ToString("c");
+                ViewBag.TicketMedio = lt.Average(a => a.ValorPromocao)?.ToString("c");
                 ViewBag.Credito = lt.Where(a => a.Pago == true).Sum(a => a.Credito).Value.ToString("c");
             }
 

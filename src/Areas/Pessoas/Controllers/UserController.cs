@@ -33,7 +33,7 @@ namespace Plataforma.Areas.Pessoas.Controllers
             if (ModelState.IsValid)
             {
                 model.Password = crypt.EncryptPwd(model.Password);
-                model.IP = HttpContext.User.Identity.Name;
+                model.IP = Request.UserHostAddress;
                 faUsers.SaveOrUpdate(model);
                 return RedirectToAction("Index", new { message = "create-sucesso" });
             }else{

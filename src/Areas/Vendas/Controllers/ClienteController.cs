@@ -37,6 +37,7 @@ namespace Plataforma.Areas.Vendas.Controllers
                 return RedirectToAction("Index", new { msg = "create-sucesso" });
             }
 
+            ViewBag.Lista = faIdioma.GetItens();
             return View(model);
         }
 
