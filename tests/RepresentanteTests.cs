@@ -7,7 +7,7 @@ public class RepresentanteTests
 {
     static readonly Site admin = Site.Admin();
 
-    static string Import(string fileName, string content, bool token = true)
+    static string Import(string fileName, string content, bool token = true, int codePage = 65001)
     {
         string list = admin.Get(Site.Menu(admin, "Pessoas", "Representante"));
         string action = Regex.Match(list, "<form method=\"post\" enctype=\"multipart/form-data\" action=\"([^\"]+)\"").Groups[1].Value;
@@ -15,12 +15,17 @@ public class RepresentanteTests
         foreach (var field in token ? Site.Hidden(list) : new())
             form.Add(new StringContent(field.Value), field.Key);
         if (fileName != null)
-            form.Add(new ByteArrayContent(Encoding.UTF8.GetBytes(content)), "files[]", fileName);
+        {
+            var encoding = Encoding.GetEncoding(codePage);
+            form.Add(new ByteArrayContent(encoding.GetPreamble().Concat(encoding.GetBytes(content)).ToArray()), "files[]", fileName);
+        }
         return Site.Text(admin.Http.PostAsync(action, form).Result);
     }
 
-    [Fact]
-    public void CsvImportAddsEachRowAndMarksTheUnenabledDeleted()
+    [Theory]
+    [InlineData(65001)]
+    [InlineData(28591)]
+    public void CsvImportAddsEachRowAndMarksTheUnenabledDeleted(int codePage)
     {
         string estado = ScreenTests.StateAndCity("Cidade Teste");
         string antigo = ScreenTests.Unique("Antigo");
@@ -32,7 +37,7 @@ public class RepresentanteTests
 
         var list = Import("representantes.csv", "NOME_CLIENTE;RUA;NUMERO;BAIRRO;CIDADE;UF;TELEFONE\n" +
             $"Empresa Ação+{sufixo};Rua Um;10;Centro;Cidade A;ET;1111\n" +
-            $"Empresa B{sufixo};Rua Dois;20;Vila Nova;Cidade B;ET;2222\n");
+            $"Empresa B{sufixo};Rua Dois;20;Vila Nova;Cidade B;ET;2222\n", codePage: codePage);
 
         Assert.Contains("upload-sucesso", list);
         Assert.DoesNotContain(antigo, list);

@@ -64,7 +64,11 @@ namespace Plataforma.Areas.Pessoas.Controllers
 
                         Stream stream = upload.InputStream;
                         DataTable csvTable = new DataTable();
-                        using (CsvReader csvReader = new CsvReader(new StreamReader(stream, System.Text.Encoding.UTF8), true))
+                        byte[] bytes = new BinaryReader(stream).ReadBytes(upload.ContentLength);
+                        string texto;
+                        try { texto = new UTF8Encoding(false, true).GetString(bytes).TrimStart('\uFEFF'); }
+                        catch (DecoderFallbackException) { texto = Encoding.GetEncoding("ISO-8859-1").GetString(bytes); }
+                        using (CsvReader csvReader = new CsvReader(new StringReader(texto), true))
                         {
                             csvTable.Load(csvReader);
                         }
