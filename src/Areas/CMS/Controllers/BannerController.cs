@@ -78,8 +78,8 @@ namespace Plataforma.Areas.CMS.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
-            var a = faBanner.DeleteObj(id);
-            if (a)
+            var result = faBanner.DeleteObj(id);
+            if (result)
                 return RedirectToAction("Index", new { txtMensagem = "delete-sucesso" });
             else
                 return RedirectToAction("Index", new { txtMensagem = "delete-fail" });

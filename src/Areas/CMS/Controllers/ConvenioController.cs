@@ -45,8 +45,8 @@ namespace Plataforma.Areas.CMS.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
-            var a = faConvenio.DeleteObj(id);
-            if (a)
+            var result = faConvenio.DeleteObj(id);
+            if (result)
                 return RedirectToAction("Index", new { txtMensagem = "delete-sucesso" });
             else
                 return RedirectToAction("Index", new { txtMensagem = "delete-fail" });

@@ -70,8 +70,8 @@ namespace Plataforma.Areas.CMS.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
-            var a = faCliente.DeleteObj(id);
-            if (a)
+            var result = faCliente.DeleteObj(id);
+            if (result)
                 return RedirectToAction("Index", new { txtMensagem = "delete-sucesso" });
             else
                 return RedirectToAction("Index", new { txtMensagem = "delete-fail" });

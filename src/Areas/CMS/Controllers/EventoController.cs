@@ -44,8 +44,8 @@ namespace Plataforma.Areas.Cms.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
-            bool Obj = faEvento.DeleteObj(id);
-            if (Obj) return RedirectToAction("Index", new { message = "delete-sucesso" });
+            bool result = faEvento.DeleteObj(id);
+            if (result) return RedirectToAction("Index", new { message = "delete-sucesso" });
             else return RedirectToAction("Index", new { message = "delete-fail" });
         }
 

@@ -87,8 +87,8 @@ namespace Plataforma.Areas.Catalogo.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
-            bool t = faPortfolio.DeleteObj(id);
-            if (t)
+            bool result = faPortfolio.DeleteObj(id);
+            if (result)
             {
                 return RedirectToAction("Index", new { alert = "delete-sucesso" });
             }

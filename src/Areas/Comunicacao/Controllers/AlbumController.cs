@@ -48,9 +48,9 @@ namespace Plataforma.Areas.Comunicacao.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
-            bool remove = faAlbum.DeleteObj(id);
+            bool result = faAlbum.DeleteObj(id);
 
-            if (remove) return RedirectToAction("Index", new { msg = "delete-sucesso" });
+            if (result) return RedirectToAction("Index", new { msg = "delete-sucesso" });
             else return RedirectToAction("Index", new { msg = "delete-fail" });
         }
     }

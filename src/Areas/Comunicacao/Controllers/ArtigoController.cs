@@ -52,9 +52,9 @@ namespace Plataforma.Areas.Comunicacao.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
-            bool r = faArtigo.DeleteObj(id);
+            bool result = faArtigo.DeleteObj(id);
 
-            if (r)
+            if (result)
                 return RedirectToAction("Index", new { nf = "delete-sucesso" });
             else
                 return RedirectToAction("Index", new { nf = "delete-fail" });

@@ -48,9 +48,9 @@ namespace Plataforma.Areas.Comunicacao.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
-            bool r = faAutor.DeleteObj(id);
+            bool result = faAutor.DeleteObj(id);
 
-            if (r)
+            if (result)
                 return RedirectToAction("Index", new { nf = "delete-sucesso" });
             else
                 return RedirectToAction("Index", new { nf = "delete-fail" });

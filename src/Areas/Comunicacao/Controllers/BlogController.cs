@@ -53,9 +53,9 @@ namespace Plataforma.Areas.Comunicacao.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
-            bool r = faBlog.DeleteObj(id);
+            bool result = faBlog.DeleteObj(id);
 
-            if (r)
+            if (result)
                 return RedirectToAction("Index", new { nf = "delete-sucesso" });
             else
                 return RedirectToAction("Index", new { nf = "delete-fail" });

@@ -57,9 +57,9 @@ namespace Plataforma.Areas.Comunicacao.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
-            bool r = faNoticia.DeleteObj(id);
+            bool result = faNoticia.DeleteObj(id);
 
-            if (r)
+            if (result)
                 return RedirectToAction("Index", new { nf = "delete-sucesso" });
             else
                 return RedirectToAction("Index", new { nf = "delete-fail" });

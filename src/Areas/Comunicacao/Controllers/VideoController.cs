@@ -53,9 +53,9 @@ namespace Plataforma.Areas.Comunicacao.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
-            bool r = faVideo.DeleteObj(id);
+            bool result = faVideo.DeleteObj(id);
 
-            if (r)
+            if (result)
                 return RedirectToAction("Index", new { nf = "delete-sucesso" });
             else
                 return RedirectToAction("Index", new { nf = "delete-fail" });

@@ -48,8 +48,8 @@ namespace Plataforma.Areas.Pessoas.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
-            bool Obj = faEquipe.DeleteObj(id);
-            if (Obj) return RedirectToAction("Index", new { message = "delete-sucesso" });
+            bool result = faEquipe.DeleteObj(id);
+            if (result) return RedirectToAction("Index", new { message = "delete-sucesso" });
             else return RedirectToAction("Index", new { message = "delete-fail" });
         }
     }

@@ -123,8 +123,8 @@ namespace Plataforma.Areas.Pessoas.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
-            bool Obj = faRepresentante.DeleteObj(id);
-            if (Obj) return RedirectToAction("Index", new { message = "delete-sucesso" });
+            bool result = faRepresentante.DeleteObj(id);
+            if (result) return RedirectToAction("Index", new { message = "delete-sucesso" });
             else return RedirectToAction("Index", new { message = "delete-fail" });
         }
     }

@@ -45,8 +45,8 @@ namespace Plataforma.Areas.Pessoas.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
-            bool Obj = faUsers.DeleteObj(id,"");
-            if (Obj) return RedirectToAction("Index", new { message = "delete-sucesso" });
+            bool result = faUsers.DeleteObj(id,"");
+            if (result) return RedirectToAction("Index", new { message = "delete-sucesso" });
             else return RedirectToAction("Index", new { message = "delete-fail" });
         }
     }

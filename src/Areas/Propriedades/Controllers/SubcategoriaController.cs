@@ -51,9 +51,9 @@ namespace Plataforma.Areas.Propriedades.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
-            bool remove = faSubcategoria.DeleteObj(id);
+            bool result = faSubcategoria.DeleteObj(id);
 
-            if (remove) return RedirectToAction("Index", new { msg = "delete-sucesso" });
+            if (result) return RedirectToAction("Index", new { msg = "delete-sucesso" });
             else return RedirectToAction("Index", new { msg = "delete-fail" });
         }
     }

@@ -43,9 +43,9 @@ namespace Plataforma.Areas.Propriedades.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
-            bool remove = faTipoAlbum.DeleteObj(id);
+            bool result = faTipoAlbum.DeleteObj(id);
 
-            if (remove) return RedirectToAction("Index", new { msg = "delete-sucesso" });
+            if (result) return RedirectToAction("Index", new { msg = "delete-sucesso" });
             else return RedirectToAction("Index", new { msg = "delete-fail" });
         }
     }
