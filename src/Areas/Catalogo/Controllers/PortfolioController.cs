@@ -100,9 +100,9 @@ namespace Plataforma.Areas.Catalogo.Controllers
 
         public ActionResult Imagens(int id)
         {
-            var ins = faPortfolio.FindBy(a => a.Excluido != true && a.Portfolio_ID == id).FirstOrDefault();
+            var result = faPortfolio.FindBy(a => a.Excluido != true && a.Portfolio_ID == id).FirstOrDefault();
 
-            if (ins != null)
+            if (result != null)
             {
                 ViewBag.Id = id;
                 var model = new ImagensModel();
@@ -130,7 +130,7 @@ namespace Plataforma.Areas.Catalogo.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public virtual ActionResult Upload(string hiddenid)
         {
-            int idImovel = Convert.ToInt32(hiddenid);
+            int id = Convert.ToInt32(hiddenid);
 
             var httpRequest = Request.Files;
             var name = "files[]";
@@ -142,7 +142,7 @@ namespace Plataforma.Areas.Catalogo.Controllers
             var upload = "";
             string erro = null;
 
-            Data.Models.PortfolioImagem ft = new Data.Models.PortfolioImagem();
+            Data.Models.PortfolioImagem model = new Data.Models.PortfolioImagem();
             if (postedFile != null && postedFile.ContentLength > 0)
             {
                 var file = postedFile.FileName;
@@ -157,7 +157,7 @@ namespace Plataforma.Areas.Catalogo.Controllers
                 if (!dirExists)
                     Directory.CreateDirectory(HostingEnvironment.MapPath(pathServidortemp));
 
-                System.Drawing.Bitmap wd = new System.Drawing.Bitmap(stream);
+                System.Drawing.Bitmap img = new System.Drawing.Bitmap(stream);
                 ImageFormat formato = GetImageFormat(Path.GetExtension(FileName));
                 if (formato != null)
                 {
@@ -166,20 +166,20 @@ namespace Plataforma.Areas.Catalogo.Controllers
                         using (FileStream fs = new FileStream(HostingEnvironment.MapPath(pathString), FileMode.Create, FileAccess.ReadWrite))
                         {
 
-                            wd.Save(m, formato);
+                            img.Save(m, formato);
                             byte[] Bytes = m.ToArray();
                             fs.Write(Bytes, 0, Bytes.Length);
                         }
                     }
                 }
-                wd.Dispose();
+                img.Dispose();
 
                 try
                 {
                     try
                     {
-                        var dirExists3 = Directory.Exists(HostingEnvironment.MapPath(pathServidor));
-                        if (!dirExists3)
+                        var folderExists = Directory.Exists(HostingEnvironment.MapPath(pathServidor));
+                        if (!folderExists)
                             Directory.CreateDirectory(HostingEnvironment.MapPath(pathServidor));
                         using (FileStream fs = new FileStream(Server.MapPath(pathServidor + fileNameJPG), FileMode.Create))
                         {
@@ -193,11 +193,10 @@ namespace Plataforma.Areas.Catalogo.Controllers
                             .Quality(80)
                             .Save(fs);
 
-                                Data.Models.PortfolioImagem img = ft;
-                                img.Imagem = pathServidor + fileNameJPG;
-                                img.Ativo = true;
-                                img.Portfolio_ID = idImovel;
-                                faPortfolioImagem.Save(img);
+                                model.Imagem = pathServidor + fileNameJPG;
+                                model.Ativo = true;
+                                model.Portfolio_ID = id;
+                                faPortfolioImagem.Save(model);
                                 imageFactory.Dispose();
                             }
                             fs.Dispose();
@@ -205,13 +204,13 @@ namespace Plataforma.Areas.Catalogo.Controllers
                     }
                     catch (Exception ex)
                     {
-                        ArquivoLog(idImovel + "Erro ao salvar foto do imovel registro: " + ex.InnerException + ex.Message + file, "savepasta", "imagens");
+                        ArquivoLog(id + "Erro ao salvar foto do imovel registro: " + ex.InnerException + ex.Message + file, "savepasta", "imagens");
                         erro = ex.Message;
                     }
                 }
                 catch (Exception ex)
                 {
-                    ArquivoLog(idImovel + "Erro ao salvar foto do imovel pasta: " + ex.InnerException + ex.Message + file, "savepasta", "imagens");
+                    ArquivoLog(id + "Erro ao salvar foto do imovel pasta: " + ex.InnerException + ex.Message + file, "savepasta", "imagens");
                     erro = ex.Message;
                 }
                 System.IO.File.Delete(HostingEnvironment.MapPath(pathString));
@@ -223,7 +222,7 @@ namespace Plataforma.Areas.Catalogo.Controllers
           {
                 new
                 {
-                    name = ft.Imagem,
+                    name = model.Imagem,
                     type = "image/webp",
                     size = postedFile != null ? postedFile.ContentLength : 0,
                     url = erro == null ? pathServidor + fileNameJPG : null,

@@ -67,9 +67,9 @@ namespace Plataforma.Areas.Catalogo.Controllers
 
         public ActionResult Imagens(int id)
         {
-            var resul = faProduto.FindBy(a => a.Excluido != true && a.Produto_ID == id).FirstOrDefault();
+            var result = faProduto.FindBy(a => a.Excluido != true && a.Produto_ID == id).FirstOrDefault();
 
-            if (resul != null)
+            if (result != null)
             {
                 ViewBag.Id = id;
                 ImagensProdutoModel model = new ImagensProdutoModel();
@@ -171,7 +171,7 @@ namespace Plataforma.Areas.Catalogo.Controllers
                         if (!folderExists)
                             Directory.CreateDirectory(System.Web.Hosting.HostingEnvironment.MapPath(currentFolder));
 
-                        using (FileStream cpoy = new System.IO.FileStream(Server.MapPath(currentFolder + fileNameWebp), FileMode.Create))
+                        using (FileStream copy = new System.IO.FileStream(Server.MapPath(currentFolder + fileNameWebp), FileMode.Create))
                         {
                             using (ImageFactory factory = new ImageFactory())
                             {
@@ -181,17 +181,16 @@ namespace Plataforma.Areas.Catalogo.Controllers
                                     .Resize(layer)
                                     .Format(new WebPFormat())
                                     .Quality(80)
-                                    .Save(cpoy);
+                                    .Save(copy);
 
-                                var faPrd = model;
-                                faPrd.Imagem = currentFolder + fileNameWebp;
-                                faPrd.Ativo = true;
-                                faPrd.Produto_ID = id;
-                                faProdutoImagem.Save(faPrd);
+                                model.Imagem = currentFolder + fileNameWebp;
+                                model.Ativo = true;
+                                model.Produto_ID = id;
+                                faProdutoImagem.Save(model);
 
                                 factory.Dispose();
                             }
-                            cpoy.Dispose();
+                            copy.Dispose();
                         }
                     }
                     catch (Exception ex)
